@@ -4,11 +4,13 @@ using System.IO;
 using System.Linq;
 using TaleWorlds.CampaignSystem;
 using TaleWorlds.CampaignSystem.Election;
+using TaleWorlds.CampaignSystem.SandBox.GameComponents;
+using TaleWorlds.Core;
 using TaleWorlds.MountAndBlade;
 
 namespace ReducedVetoCostForKings
 {
-    internal class ReducedVetoCostModel : TaleWorlds.CampaignSystem.SandBox.GameComponents.DefaultClanPoliticsModel
+    internal class ReducedVetoCostModel : DefaultClanPoliticsModel
     {
         public override int GetInfluenceRequiredToOverrideKingdomDecision(
             DecisionOutcome popularOption,
@@ -82,7 +84,7 @@ namespace ReducedVetoCostForKings
         }
     }
 
-    public class SubModule : TaleWorlds.MountAndBlade.MBSubModuleBase
+    public class SubModule : MBSubModuleBase
     {
         private static readonly string ConfigFilePath = Path.Combine(
             Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),
@@ -90,7 +92,7 @@ namespace ReducedVetoCostForKings
 
         public static int InfluenceRequiredAdjustmentPercentage = 10;
 
-        protected override void OnGameStart(TaleWorlds.Core.Game game, TaleWorlds.Core.IGameStarter starterObject)
+        protected override void OnGameStart(Game game, IGameStarter starterObject)
         {
             base.OnGameStart(game, starterObject);
             starterObject.AddModel(new ReducedVetoCostModel());
