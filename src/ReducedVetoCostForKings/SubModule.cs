@@ -71,7 +71,7 @@ namespace ReducedVetoCostForKings
                 requiredInfluence += influenceCost;
             }
 
-            float adjustFactor = (100 - SubModule.InfluenceRequiredAdjustmentPercentage);
+            float adjustFactor = 100 - SubModule.InfluenceRequiredAdjustmentPercentage;
             // Scales the cost down to the configured percentage of itself: with the default 10, a
             // cost of 200 gives 200 - 200*90/100 = 20.
             float adjustedInfluence = requiredInfluence - (requiredInfluence * adjustFactor / 100.0f);
